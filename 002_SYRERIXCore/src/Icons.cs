@@ -1,0 +1,45 @@
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Media.Imaging;
+
+namespace SYRERIX.Core
+{
+    public class Icons
+    {
+        /// <summary>
+        /// Loads the embedded resource "SYRERIX.Core.Images.Icons.&lt;key&gt;.&lt;type&gt;", e.g. key
+        /// "videobg" gives "SYRERIX.Core.Images.Icons.videobg.png". An unknown name yields a null
+        /// stream, and construction then throws.
+        /// </summary>
+        public static Bitmap Get(string key, string type = "png")
+        {
+            using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("SYRERIX.Core.Images.Icons." + key + "." + type))
+            {
+                return new System.Drawing.Bitmap(stream);
+            }
+        }
+
+        public static BitmapImage GetBmpi(string key, string type = "png")
+        {
+            using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("SYRERIX.Core.Images.Icons." + key + "." + type))
+            {
+                var icon = new BitmapImage();
+                icon.BeginInit();
+                icon.StreamSource = stream;
+                // OnLoad reads the whole image during EndInit, so the stream can be disposed when
+                // the using block ends.
+                icon.CacheOption = BitmapCacheOption.OnLoad;
+                icon.EndInit();
+                // Freezing lets the image be used from threads other than the one that created it.
+                icon.Freeze();
+                return icon;
+            }
+        }
+
+        public static Icon GetApplicationIcon()
+        {
+            var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("SYRERIX.Core.Images.Icons.logo.ico");
+            return new Icon(stream);
+        }
+    }
+}

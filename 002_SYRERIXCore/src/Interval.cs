@@ -1,0 +1,35 @@
+using System;
+using System.Timers;
+
+namespace SYRERIX.Core
+{
+    public class Interval
+    {
+        private Timer mTimer;
+
+        public void SetTimeout(double interval, Action action)
+        {
+            mTimer = new Timer(interval);
+            mTimer.Elapsed += (sender, e) =>
+            {
+                // Disabling first makes the action fire once. It runs on a thread-pool thread, not
+                // the UI thread.
+                mTimer.Enabled = false;
+                action();
+            };
+            mTimer.Enabled = true;
+        }
+
+        /// <summary>
+        /// Does nothing when no timer is set.
+        /// </summary>
+        public void clearTimeout()
+        {
+            if (mTimer != null)
+            {
+                mTimer.Dispose();
+                mTimer = null;
+            }
+        }
+    }
+}

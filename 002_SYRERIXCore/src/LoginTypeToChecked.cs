@@ -1,0 +1,33 @@
+using System;
+using System.Globalization;
+using SYRERIX.User;
+
+namespace SYRERIX.Core
+{
+    public class LoginTypeToChecked : BaseConverter<LoginTypeToChecked>
+    {
+        public override object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var v = (LoginType)value;
+            // Parameter "phone" checks for Password; any other parameter, including null, checks
+            // for Sms.
+            var p = (string)parameter == "phone" ? LoginType.Password : LoginType.Sms;
+            return v == p;
+        }
+
+        public override object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var v = (bool)value;
+            // Checked with "sms" gives Sms, and checked with any other parameter gives Password.
+            // Unchecked gives the opposite mode.
+            if ((string)parameter == "sms")
+            {
+                return v ? LoginType.Sms : LoginType.Password;
+            }
+            else 
+            {
+                return v ? LoginType.Password : LoginType.Sms;
+            }
+        }
+    }
+}

@@ -28,6 +28,14 @@ namespace SYRERIX.User
             this.session = new NetworkSession(UrlFactory.API_BASE);
         }
 
+        /// <summary>
+        /// The session's client, with its base address and XX- headers, for calls that stream.
+        /// </summary>
+        public System.Net.Http.HttpClient GetHttpClient()
+        {
+            return this.session.HttpClient;
+        }
+
         private Result<T> BuildErrorResult<T>(String message)
         {
             return new Result<T>()
@@ -51,7 +59,7 @@ namespace SYRERIX.User
         {
             Response response;
 
-            if (type == LoginType.PassWord)
+            if (type == LoginType.Phone)
             {
                 response = await this.session.Post(UrlFactory.API_LOGIN, new JObject { { "mobile", phone }, { "password", passwordOrSMSCode } }.ToString());
             }

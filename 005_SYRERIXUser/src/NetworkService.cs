@@ -24,6 +24,8 @@ namespace SYRERIX.User
         public Action<String> Logger { get; set; }
         public static string AppType = "lwzs";
 
+        public HttpClient HttpClient { get { return this.httpClient; } }
+
         public NetworkSession(String baseUrl)
         {
             this.httpClient = new HttpClient();

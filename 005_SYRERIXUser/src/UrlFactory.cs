@@ -6,7 +6,7 @@ namespace SYRERIX.User
     {
         public static readonly String LEGAL_TERMS_OF_SERVICE = "http://youtube.com";
         public static readonly String LEGAL_PRIVACY_POLICY = "http://stackoverflow.com";
-        public static readonly String API_BASE = "http://api.example";
+        public static readonly String API_BASE = Environment.GetEnvironmentVariable("SYRERIX_API_BASE") ?? "http://api.example";
         public static readonly String API_LOGIN = "/api/front/login";
         public static readonly String API_GETRESOURCES = "/api/front/getMaterial";
         public static readonly String API_COLLECT = "/api/front/materialCollect";

@@ -21,4 +21,18 @@ namespace SYRERIX.User.Models
         public string Role { get; set; }
         public string Content { get; set; }
     }
+
+    public class ChatChoice
+    {
+        public int Index { get; set; }
+        public string FinishReason { get; set; }
+        public ChatMessage Message { get; set; }
+    }
+
+    public class ChatUsage
+    {
+        public int PromptTokens { get; set; }
+        public int CompletionTokens { get; set; }
+        public int TotalTokens { get; set; }
+    }
 }

@@ -126,7 +126,8 @@ namespace SYRERIX.Stubs
                 case "/api/front/messLogin":
                     return SignIn(TakeCode(input, "szt_login") ? FindUser((string)input["mobile"]) : null, "验证码错误");
                 case "/api/front/getMessCode":
-                    codes[input["mobile"] + "|" + input["mess_type"]] = random.Next(100000, 999999).ToString();
+                    var sent = codes[input["mobile"] + "|" + input["mess_type"]] = random.Next(100000, 999999).ToString();
+                    Console.WriteLine("SMS to " + input["mobile"] + ": " + sent);
                     return Ok(null);
                 case "/api/front/bindMobile":
                     if (!TakeCode(input, "szt_bind")) return Fail("验证码错误");

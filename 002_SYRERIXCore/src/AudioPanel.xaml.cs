@@ -19,7 +19,7 @@ namespace SYRERIX.Core
         /// </summary>
         public void SetSongType()
         {
-            mViewModel.Type = ResourceType.Audio;
+            mViewModel.Type = ResourceType.Song;
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
-using SYRERIX.BaseClasses;
-using SYRERIX.NinjectContainerManager;
+using SYRERIX.Core;
 
 namespace SYRERIX.Core;
 

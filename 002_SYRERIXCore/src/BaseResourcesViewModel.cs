@@ -37,7 +37,7 @@ namespace SYRERIX.Core
         private int _totalPage = 1;
         private string _keyword;
         private bool _isLoading;
-        private ResourceType _type = ResourceType.Image;
+        private ResourceType _type = ResourceType.Img;
         private ObservableCollection<TagViewModel> _tags = new ObservableCollection<TagViewModel>();
         private ObservableCollection<ResourceViewModel> _resources = new ObservableCollection<ResourceViewModel>();
         #endregion
@@ -337,19 +337,19 @@ namespace SYRERIX.Core
                     // 使用插入资源
                     switch (Type)
                     {
-                        case ResourceType.Image:
+                        case ResourceType.Img:
                             (IoC.Artist)?.InsertImage(localFile, ObjectFit.None);
                             break;
                         case ResourceType.Music:
-                        case ResourceType.Audio:
+                        case ResourceType.Song:
                             (IoC.Artist)?.InsertAudio(localFile);
                             break;
-                        case ResourceType.XtcPowerpoint:
-                        case ResourceType.OfficePowerpoint:
-                        case ResourceType.PowerpointVideo:
+                        case ResourceType.Case:
+                        case ResourceType.Lesson:
+                        case ResourceType.ExtraResource:
                             (IoC.Artist)?.OpenPPT(localFile);
                             break;
-                        case ResourceType.Doc:
+                        case ResourceType.WordLibrary:
                             (IoC.Artist)?.OpenWord(localFile);
                             break;
                     }

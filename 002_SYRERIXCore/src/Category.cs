@@ -54,12 +54,12 @@ namespace SYRERIX.Core
                 {
                     case ResourceType.Case: return 0;
                     case ResourceType.Video: return 1;
-                    case ResourceType.Images: return 2;
-                    case ResourceType.Audio: return 3;
+                    case ResourceType.Img: return 2;
+                    case ResourceType.Music: return 3;
                     case ResourceType.Song: return 4;
-                    case ResourceType.Course: return 5;
-                    case ResourceType.Source: return 6;
-                    case ResourceType.TeacRes: return 7;
+                    case ResourceType.Lesson: return 5;
+                    case ResourceType.ReferenceSource: return 6;
+                    case ResourceType.ExtraResource: return 7;
                 }
                 return 999;
              }
@@ -77,13 +77,13 @@ namespace SYRERIX.Core
             {
                 case ResourceType.Case: return Localize.Get("CLASSIC_CASE");//"案例";
                 case ResourceType.Video: return Localize.Get("CLASSIC_VIDEO");//"视频";
-                case ResourceType.Images: return Localize.Get("CLASSIC_PIC");//"图片";
-                case ResourceType.Audio: return Localize.Get("CLASSIC_MUSIC");//"音乐伴奏";
+                case ResourceType.Img: return Localize.Get("CLASSIC_PIC");//"图片";
+                case ResourceType.Music: return Localize.Get("CLASSIC_MUSIC");//"音乐伴奏";
                 case ResourceType.Song: return Localize.Get("CLASSIC_SONG");//"歌谣";
-                case ResourceType.Course: return Localize.Get("CLASSIC_COURSE");//"课程";
-                case ResourceType.Source: return Localize.Get("CLASSIC_DOC");//"文案素材";
-                case ResourceType.TeacRes: return Localize.Get("CLASSIC_TEACRES");//"讲师资源";
-                case ResourceType.Comment: return Localize.Get("COMMENT");
+                case ResourceType.Lesson: return Localize.Get("CLASSIC_COURSE");//"课程";
+                case ResourceType.ReferenceSource: return Localize.Get("CLASSIC_DOC");//"文案素材";
+                case ResourceType.ExtraResource: return Localize.Get("CLASSIC_TEACRES");//"讲师资源";
+                case ResourceType.CommentResource: return Localize.Get("COMMENT");
             }
             return "Unknown";
         }

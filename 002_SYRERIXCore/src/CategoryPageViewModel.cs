@@ -65,7 +65,7 @@ namespace SYRERIX.Core
                     ShowDetail = true;
                 }
             }
-            else if (Type == ResourceType.Source)
+            else if (Type == ResourceType.ReferenceSource)
             {
                 var item = Resources.FirstOrDefault(r => r.Id == id);
                 if (item != null)
@@ -248,7 +248,7 @@ namespace SYRERIX.Core
                     viewModel.IsFavorited = item.IsCollect;
                 }
             }
-            if (ShowDetail && Type == ResourceType.Source)
+            if (ShowDetail && Type == ResourceType.ReferenceSource)
             {
                 var item = Resources.FirstOrDefault(r => r.Id == id);
                 if (item != null)

@@ -156,25 +156,25 @@ namespace SYRERIX.Core
                 case ResourceType.Case:
                     location = FavoritesPageLocation.Case;
                     break;
-                case ResourceType.Images:
+                case ResourceType.Img:
                     location = FavoritesPageLocation.Pic;
                     break;
                 case ResourceType.Video:
                     location = FavoritesPageLocation.Video;
                     break;
-                case ResourceType.Audio:
+                case ResourceType.Music:
                     location = FavoritesPageLocation.Music;
                     break;
                 case ResourceType.Song:
                     location = FavoritesPageLocation.Music;
                     break;
-                case ResourceType.Course:
+                case ResourceType.Lesson:
                     location = FavoritesPageLocation.Case;
                     break;
-                case ResourceType.TeacRes:
+                case ResourceType.ExtraResource:
                     location = FavoritesPageLocation.Case;
                     break;
-                case ResourceType.Source:
+                case ResourceType.ReferenceSource:
                     location = FavoritesPageLocation.ReferenceSource;
                     break;
                 default:

@@ -11,7 +11,7 @@ namespace SYRERIX.Core
             var v = (LoginType)value;
             // Parameter "phone" checks for Password; any other parameter, including null, checks
             // for Sms.
-            var p = (string)parameter == "phone" ? LoginType.Password : LoginType.Sms;
+            var p = (string)parameter == "phone" ? LoginType.Phone : LoginType.SMS;
             return v == p;
         }
 
@@ -22,11 +22,11 @@ namespace SYRERIX.Core
             // Unchecked gives the opposite mode.
             if ((string)parameter == "sms")
             {
-                return v ? LoginType.Sms : LoginType.Password;
+                return v ? LoginType.SMS : LoginType.Phone;
             }
             else 
             {
-                return v ? LoginType.Password : LoginType.Sms;
+                return v ? LoginType.Phone : LoginType.SMS;
             }
         }
     }

@@ -209,7 +209,7 @@ namespace SYRERIX.Core
             }
         }
 
-        private LoginType _type = LoginType.Normal;
+        private LoginType _type = LoginType.Phone;
         public LoginType Type
         {
             get => _type;
@@ -315,7 +315,7 @@ namespace SYRERIX.Core
         private async void Login(object paramter)
         {
             ResponseMessage = "";
-            if (this.Type == LoginType.Normal)
+            if (this.Type == LoginType.Phone)
             {
                 // Casting throws if the bound parameter does not implement IHavePassword.
                 SecureString pwd = ((IHavePassword)paramter).SecurePassword;
@@ -337,7 +337,7 @@ namespace SYRERIX.Core
                     }
                 });
             }
-            else if (this.Type == LoginType.Message)
+            else if (this.Type == LoginType.SMS)
             {
                 // Only the phone number is checked here; an empty code is sent to the server as
                 // is.
@@ -566,7 +566,7 @@ namespace SYRERIX.Core
             
             await RunCommand(() => IsLoading, async () =>
             {
-                SmsResult result = await Api.Instance.RequestVerifyCode(Phone, SMS_Type.BindingPhone);
+                Result<NullData> result = await Api.Instance.RequestVerifyCode(Phone, SMS_Type.Binding);
                 // The sent message is shown whatever the SMS result holds.
                 InfoMessage = string.Format("验证码已发送至:{0}", Phone);
             });
@@ -606,7 +606,7 @@ namespace SYRERIX.Core
 
             await RunCommand(() => IsLoading, async () =>
             {
-                SmsResult result = await Api.Instance.RequestVerifyCode(Phone, SMS_Type.LoginVerification);
+                Result<NullData> result = await Api.Instance.RequestVerifyCode(Phone, SMS_Type.SignIn);
                 ResponseMessage = string.Format("验证码已发送至:{0}", Phone);
             });
         }

@@ -12,7 +12,7 @@ namespace SYRERIX.Core
     /// </summary>
     class NewsViewModel : BaseResourcesViewModel
     {        
-        private ResourceType _type = ResourceType.News;
+        private ResourceType _type = ResourceType.CommentResource;
         public override ResourceType Type
         {
             get => _type;

@@ -11,7 +11,7 @@ namespace SYRERIX.Core
     {
         public override ResourceType Type
         {
-            get { return ResourceType.Picture; }
+            get { return ResourceType.Img; }
         }
     }
 }

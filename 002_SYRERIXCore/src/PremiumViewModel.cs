@@ -310,7 +310,7 @@ namespace SYRERIX.Core
             await this.RunCommand(() => this.IsLoading, async () =>
             {
                 // Price goes to the payment in cents, the same unit used everywhere in this class.
-                bool result = await payment.Pay(good.Name, good.Price, this.IsCheckedWechat ? PaymentType.WECHAT : PaymentType.ALIPAY);
+                bool result = await payment.Pay(good.Name, good.Price, this.IsCheckedWechat ? PaymentType.Wechat : PaymentType.Alipay);
                 success = result;
             });
 

@@ -61,10 +61,10 @@ namespace SYRERIX.Core
 
                 switch (this.Type)
                 {
-                    case ResourceType.CASES:
+                    case ResourceType.Case:
                         placeHolder = Localization.Localize.Get("SEARCH_CASE");
                         break;
-                    case ResourceType.COURSE:
+                    case ResourceType.Lesson:
                         placeHolder = Localization.Localize.Get("SEARCH_COURSE");
                         break;
                     // Every type other than CASES and COURSE falls back to this placeholder key.

@@ -329,7 +329,7 @@ namespace SYRERIX.Core
             // and a second click during the call returns at the check above.
             DelayTimeLeft = 15000;
 
-            var result = await SYRERIX.User.Api.Instance.RequestVerifyCode(MobilePhoneNumber, SMS_Type.ModifyInfo);
+            var result = await SYRERIX.User.Api.Instance.RequestVerifyCode(MobilePhoneNumber, SMS_Type.SignUp);
             if (!result.IsOK())
             {
                 ErrorMessage = result.Message;

@@ -8,7 +8,7 @@ namespace SYRERIX.Core
 {
     public class WordFavoriteViewModel : BaseResourcesViewModel
     {
-        private ResourceType mType = ResourceType.Wps;
+        private ResourceType mType = ResourceType.WordLibrary;
         public override ResourceType Type
         {
             get { return mType; }

@@ -10,7 +10,7 @@ namespace SYRERIX.Core
         /// <summary>
         /// The library defaults to WPS resources; fetching and paging come from the base class.
         /// </summary>
-        private ResourceType mType = ResourceType.Wps;
+        private ResourceType mType = ResourceType.WordLibrary;
         public override ResourceType Type
         {
             get { return mType; }

@@ -14,7 +14,7 @@ namespace SYRERIX.Core
         /// <summary>
         /// Templates default to the WPS template type, unlike the favourites and library views.
         /// </summary>
-        private ResourceType mType = ResourceType.WPS_Module;
+        private ResourceType mType = ResourceType.WordModules;
         public override ResourceType Type
         {
             get { return mType; }

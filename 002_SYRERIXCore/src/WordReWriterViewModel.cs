@@ -10,7 +10,7 @@ namespace SYRERIX.Core
     /// </summary>
     public class WordReWriterViewModel : BaseResourcesViewModel, IVideoParent
     {
-        SYRERIX.User.ResourceType type = User.ResourceType.wordRewriter;
+        SYRERIX.User.ResourceType type = User.ResourceType.ReferenceSource;
         public override User.ResourceType Type
         {
             get => type;

@@ -1,0 +1,13 @@
+using System.Windows.Controls;
+
+namespace SYRERIX.Core
+{
+    public partial class AccountMainPage : Page
+    {
+        public AccountMainPage()
+        {
+            InitializeComponent();
+            DataContext = IoC.Get<AccountHomeViewModel>();
+        }
+    }
+}

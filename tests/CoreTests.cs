@@ -9,6 +9,8 @@ using SYRERIX.Core;
 using SYRERIX.User;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SYRERIX.Tests
 {
     public class CoreTests

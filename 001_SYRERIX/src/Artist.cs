@@ -35,7 +35,7 @@ namespace SYRERIX
             // computed against the slide size.
             RectangleF rect = new RectangleF(0, 0, shape.Width, shape.Height);
             var size = SlideHelper.GetSlideSize(this);
-            SizeHelper.AdjustSize(size, ref rect, ObjectFit.CENTER);
+            SizeHelper.AdjustSize(size, ref rect, ObjectFit.None);
             shape.Width = rect.Width;
             shape.Height = rect.Height;
             shape.Left = rect.X;
@@ -72,7 +72,7 @@ namespace SYRERIX
             try
             {
                 // A width and height of -1 keep the picture's own size; the fit argument is not
-                // applied here, because CenterShape always uses CENTER.
+                // applied here, because CenterShape always uses ObjectFit.None.
                 var shape = CreateAndSelectSlide().Shapes.AddPicture(file, MsoTriState.msoTrue, MsoTriState.msoTrue, 0, 0, -1, -1);
                 shape.LinkFormat.SourceFullName = file;
 

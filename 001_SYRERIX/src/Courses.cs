@@ -10,7 +10,7 @@ namespace SYRERIX
         public override System.Windows.Controls.UserControl CreateUserControl()
         {
             var panel = base.CreateUserControl() as Core.PresentationPanel;
-            panel.SetType(SYRERIX.User.ResourceType.Course);
+            panel.SetType(SYRERIX.User.ResourceType.Lesson);
 
             return panel;
         }

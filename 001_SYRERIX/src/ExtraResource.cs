@@ -13,7 +13,7 @@ namespace SYRERIX
         {
             var panel = base.CreateUserControl();
 
-            (panel as Core.PresentationPanel).SetType(SYRERIX.User.ResourceType.Ext_Res);
+            (panel as Core.PresentationPanel).SetType(SYRERIX.User.ResourceType.ExtraResource);
 
             return panel;
         }

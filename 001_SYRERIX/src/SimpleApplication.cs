@@ -252,6 +252,23 @@ namespace SYRERIX
             }
         }
 
+        public void Startup()
+        {
+            IoC.Setup();
+            FileHelpers.InitalizeAppDataFolder();
+            RegisterInstances();
+
+            IoC.Messenger.Events += Messenger_Events;
+            IoC.SlideShowObserver.Events += SideShowObserver_Events;
+
+            var application = Globals.ThisAddIn.Application;
+            application.SlideShowBegin += Application_SlideShowBegin;
+            application.SlideShowNextSlide += Application_SlideShowNextSlide;
+            application.SlideShowEnd += Application_SlideShowEnd;
+
+            AppDomain.CurrentDomain.UnhandledException += UnhandledExceptionHandler;
+        }
+
         public void Shutdown()
         {
             IoC.Messenger.Events -= Messenger_Events;

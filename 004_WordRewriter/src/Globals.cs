@@ -1,4 +1,3 @@
-using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using Microsoft.Office.Tools.Word;
 using System;
 using System.Diagnostics;

@@ -1,5 +1,4 @@
 using SYRERIX.Core;
-using SYRERIX.Core.Commons.Controlls;
 using SYRERIX.User;
 using SYRERIX.User.Role;
 using System;

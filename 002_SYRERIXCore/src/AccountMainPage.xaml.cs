@@ -7,7 +7,8 @@ namespace SYRERIX.Core
         public AccountMainPage()
         {
             InitializeComponent();
-            DataContext = IoC.Get<AccountHomeViewModel>();
+            DataContext = IoC.Get<AccountViewModel>();
+            Routes.DataContext = IoC.Get<AccountHomeViewModel>();
         }
     }
 }

@@ -28,13 +28,13 @@ namespace SYRERIX
             {
                 IsClosed = true;
 
-                // Leave is replaced whole instead of calling base. Any exception, including a
-                // failed cast of the panel, skips the remaining steps and is ignored.
+                // Leave is replaced whole instead of calling base. Any exception skips the
+                // remaining steps and is ignored.
                 mPane.Visible = false;
 
                 Core.IoC.Messenger.Events -= Messenger_Events;
 
-                (mControl as Core.WordRewritePanel).Reset();
+                (mControl as Core.WordRewritePanel)?.Reset();
 
                 mPane.Width = DefaultWidth;
             }

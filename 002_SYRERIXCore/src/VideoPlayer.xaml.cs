@@ -5,7 +5,8 @@ using System.Windows.Controls;
 namespace SYRERIX.Core
 {
     /// <summary>
-    /// Plays a video source; IsFullScreen maximizes the window that holds it.
+    /// Plays its video source while it is shown and stops when hidden, so hiding a detail or
+    /// closing the player stops the sound; IsFullScreen maximizes the window that holds it.
     /// </summary>
     public partial class VideoPlayer : UserControl
     {
@@ -17,6 +18,11 @@ namespace SYRERIX.Core
         public VideoPlayer()
         {
             InitializeComponent();
+            IsVisibleChanged += (sender, e) =>
+            {
+                if (IsVisible) Play();
+                else Stop();
+            };
         }
 
         public string Src
@@ -43,6 +49,15 @@ namespace SYRERIX.Core
             var player = (VideoPlayer)d;
             player.Stop();
             player.media.Source = string.IsNullOrEmpty((string)e.NewValue) ? null : new Uri((string)e.NewValue);
+            if (player.IsVisible) player.Play();
+        }
+
+        private void Play()
+        {
+            if (media.Source == null) return;
+            media.Play();
+            mPlaying = true;
+            PlayButton.Content = "❚❚";
         }
 
         private void Stop()
@@ -61,9 +76,7 @@ namespace SYRERIX.Core
                 PlayButton.Content = "▶";
                 return;
             }
-            media.Play();
-            mPlaying = true;
-            PlayButton.Content = "❚❚";
+            Play();
         }
 
         private void FullScreenButton_Click(object sender, RoutedEventArgs e)

@@ -49,5 +49,13 @@ namespace SYRERIX.Core
 
     public class BaseRewritePanel : BasePanel<RewriteViewModel>
     {
+        /// <summary>
+        /// Reads the signed-in user's rewrite quota each time the pane shows.
+        /// </summary>
+        public override Task FetchData()
+        {
+            mViewModel.Init();
+            return Task.CompletedTask;
+        }
     }
 }

@@ -230,14 +230,14 @@ namespace SYRERIX.Stubs
         private void Chat(HttpListenerContext context, JObject user, JObject input)
         {
             var question = (string)input["messages"].Last(m => (string)m["role"] == "user")["content"];
-            JObject refused;
-            lock (gate) refused = user == null ? Fail("请先登录") : Rewrite(user, question);
-            if ((int)refused["code"] != 1)
+            JObject result;
+            lock (gate) result = user == null ? Fail("请先登录") : Rewrite(user, question);
+            if ((int)result["code"] != 1)
             {
-                Write(context, 403, "application/json", refused.ToString());
+                Write(context, 403, "application/json", result.ToString());
                 return;
             }
-            var answer = (string)refused["data"]["content"];
+            var answer = (string)result["data"]["content"];
             context.Response.SendChunked = true;
             using (var writer = new StreamWriter(context.Response.OutputStream, new UTF8Encoding(false)))
             {

@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Microsoft.Office.Tools.Word;
+using SYRERIX.Core;
 using Xunit;
 using Word = Microsoft.Office.Interop.Word;
 
@@ -60,6 +61,29 @@ namespace SYRERIX.Tests
 
             Assert.True(artist.OpenWord("module.docx"));
             Assert.Equal("module.docx", Application.Documents.Last().FullName);
+        }
+
+        private class CountingControllor : IRibbonControllor
+        {
+            public int Entered, Left;
+            public string Title { get; set; }
+            public string Name { get; set; }
+            public void Enter() => Entered++;
+            public void Leave() => Left++;
+            public void Dispose() { }
+            public bool CheckPolicy() => true;
+        }
+
+        [Fact]
+        public void RoutingToTheOpenControllorAgainReEntersItWithoutLeaving()
+        {
+            IoC.RegisterRibbonControllor<CountingControllor>("counting");
+            var controllor = (CountingControllor)IoC.GetRibbonControllor("counting");
+            var app = new global::WordRewriter.SimpleApp();
+            app.Route("counting");
+            app.Route("counting");
+            Assert.Equal(2, controllor.Entered);
+            Assert.Equal(0, controllor.Left);
         }
     }
 }

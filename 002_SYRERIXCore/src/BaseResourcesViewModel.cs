@@ -191,7 +191,7 @@ namespace SYRERIX.Core
             // throws.
             var item = Resources.FirstOrDefault(x => x.Id == id);
             var obj = IoC.Get<PopCommentViewModel>();
-            obj.Type = item.Type;
+            obj.Type = Type;
             obj.Id = item.Id;
             obj.CommentText = item.RemarkContent;
             obj.HasComment = false;

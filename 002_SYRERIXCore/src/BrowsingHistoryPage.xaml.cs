@@ -7,7 +7,7 @@ namespace SYRERIX.Core
         public BrowsingHistoryPage()
         {
             InitializeComponent();
-            DataContext = IoC.Get<AccountViewModel>();
+            DataContext = IoC.Get<AccountHomeViewModel>();
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows;
@@ -48,8 +49,12 @@ namespace SYRERIX.Core
             if (!moved) return;
             if (location == FavoritesPageLocation.Search)
             {
-                SearchPageBox.Text = mSearch.Keyword;
-                mSearch.Search();
+                // SearchCommand sets Keyword and Page after Location, so the search waits for them.
+                Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    SearchPageBox.Text = mSearch.Keyword;
+                    mSearch.Search();
+                }));
             }
             else if (inCategory)
             {
@@ -60,6 +65,14 @@ namespace SYRERIX.Core
         private void BackButton_Click(object sender, RoutedEventArgs e)
         {
             mViewModel.Location = FavoritesPageLocation.List;
+        }
+
+        private void SearchPageButton_Click(object sender, RoutedEventArgs e)
+        {
+            if (int.TryParse(SearchPageNumber.Text, out var page))
+            {
+                mSearch.ChangePageCommand.Execute(page);
+            }
         }
     }
 }

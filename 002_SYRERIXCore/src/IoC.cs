@@ -138,7 +138,7 @@ namespace SYRERIX.Core
         {
             // One controller per name, e.g. RegisterRibbonControllor<T>("news") pairs with
             // GetRibbonControllor("news"). An unregistered name throws.
-            Kernel.Bind<IRibbonControllor>().ToConstant(new T()).Named(name);
+            Kernel.Bind<IRibbonControllor>().ToConstant(new T { Name = name }).Named(name);
         }
 
         public static IRibbonControllor GetRibbonControllor(string name)

@@ -35,6 +35,7 @@ namespace SYRERIX.Core
 			// The diff is against the original Content. Removed parts are skipped and additions
 			// are shown in blue.
 			var diff=TextDiff.DiffCharacters(mViewModel.Content,rewritten);
+			TB_Rewrite.Inlines.Clear();
 			foreach (var d in diff)
 			{
 				if (!d.IsRemoved)

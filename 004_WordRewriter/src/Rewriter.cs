@@ -30,7 +30,7 @@ namespace WordRewriter
                 mPane.Visible = false;
 
                 IoC.Messenger.Events -= Messenger_Events;
-                ((WordRewritePanel)mControl).Reset();
+                (mControl as WordRewritePanel)?.Reset();
                 mPane.Width = DefaultWidth;
             }
             catch (Exception)

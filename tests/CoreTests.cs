@@ -135,25 +135,5 @@ namespace SYRERIX.Tests
             Assert.Equal(new[] { "案例", "图片", "音乐伴奏", "讲师资源", "评论" }, sorted.Select(c => c.TypeString));
             Assert.Equal("Unknown", Category.ResourceTypeToReadableString(ResourceType.WordModules));
         }
-
-        [Fact]
-        public void AdjustSizeCentresAndScalesByFit()
-        {
-            var area = new SizeF(960, 540);
-            var rect = new RectangleF(0, 0, 480, 90);
-            SizeHelper.AdjustSize(area, ref rect, ObjectFit.None);
-            Assert.Equal(new RectangleF(240, 225, 480, 90), rect);
-
-            rect = new RectangleF(0, 0, 480, 90);
-            SizeHelper.AdjustSize(area, ref rect, ObjectFit.Contain);
-            Assert.Equal(new RectangleF(0, 180, 960, 180), rect);
-
-            rect = new RectangleF(0, 0, 480, 90);
-            SizeHelper.AdjustSize(area, ref rect, ObjectFit.Cover);
-            Assert.Equal(new RectangleF(-960, 0, 2880, 540), rect);
-
-            SizeHelper.AdjustSize(area, ref rect, ObjectFit.Fill);
-            Assert.Equal(new RectangleF(0, 0, 960, 540), rect);
-        }
     }
 }

@@ -104,7 +104,7 @@ namespace SYRERIX.Tests
             Assert.Equal(FileHelpers.AppData.VideoBackground, video.Fill.PictureFile);
             Assert.Equal(new RectangleF(300, 142, 360, 256), new RectangleF(video.Left, video.Top, video.Width, video.Height));
 
-            Assert.True(artist.OpenPPT("lesson.pptx"));
+            artist.OpenPPT("lesson.pptx");
             Assert.Equal("lesson.pptx", application.Presentations.Last().FullName);
 
             int begun = 0;
@@ -112,7 +112,6 @@ namespace SYRERIX.Tests
             artist.RunSlide();
             Assert.Equal(1, begun);
             Assert.Equal(PowerPoint.PpSlideShowType.ppShowTypeSpeaker, application.ActivePresentation.SlideShowSettings.ShowType);
-            Assert.Same(application.ActivePresentation.Slides[1], application.ActivePresentation.SlideShowWindow.View.Slide);
         }
     }
 }

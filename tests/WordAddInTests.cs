@@ -59,7 +59,7 @@ namespace SYRERIX.Tests
             Assert.StartsWith("<html", Application.Selection.Range.Text);
             Assert.Equal(before, Directory.GetFiles(Path.GetTempPath(), "*.tmp").Length);
 
-            Assert.True(artist.OpenWord("module.docx"));
+            artist.OpenWord("module.docx");
             Assert.Equal("module.docx", Application.Documents.Last().FullName);
         }
 

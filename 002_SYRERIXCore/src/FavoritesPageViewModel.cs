@@ -145,7 +145,7 @@ namespace SYRERIX.Core
 
 
         /// <summary>
-        /// Several types share a page (Course and TeacRes use Case; Audio and Song use Music). Any
+        /// Several types share a page (Lesson and ExtraResource use Case; Music and Song use Music). Any
         /// other type falls back to the list page.
         /// </summary>
         void ShowCategory(SYRERIX.User.ResourceType type)

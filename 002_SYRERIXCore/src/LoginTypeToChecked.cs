@@ -9,8 +9,8 @@ namespace SYRERIX.Core
         public override object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var v = (LoginType)value;
-            // Parameter "phone" checks for Password; any other parameter, including null, checks
-            // for Sms.
+            // Parameter "phone" checks for Phone; any other parameter, including null, checks
+            // for SMS.
             var p = (string)parameter == "phone" ? LoginType.Phone : LoginType.SMS;
             return v == p;
         }
@@ -18,7 +18,7 @@ namespace SYRERIX.Core
         public override object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var v = (bool)value;
-            // Checked with "sms" gives Sms, and checked with any other parameter gives Password.
+            // Checked with "sms" gives SMS, and checked with any other parameter gives Phone.
             // Unchecked gives the opposite mode.
             if ((string)parameter == "sms")
             {

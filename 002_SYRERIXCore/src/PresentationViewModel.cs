@@ -67,7 +67,7 @@ namespace SYRERIX.Core
                     case ResourceType.Lesson:
                         placeHolder = Localization.Localize.Get("SEARCH_COURSE");
                         break;
-                    // Every type other than CASES and COURSE falls back to this placeholder key.
+                    // Every type other than Case and Lesson falls back to this placeholder key.
                     default:
                         placeHolder = Localization.Localize.Get("CLASSIC_CASE");
                         break;

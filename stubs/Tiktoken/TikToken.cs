@@ -21,12 +21,12 @@ namespace Tiktoken
         }
 
         /// <summary>
-        /// Special tokens named in allowedSpecial are encoded as such; disallowedSpecial is taken for the callers' signature, which pass null.
+        /// Both sets are taken for the caller's signature only: it passes null for each, so the text is
+        /// encoded plainly, with no special tokens.
         /// </summary>
         public List<int> Encode(string text, IReadOnlyCollection<string> allowedSpecial, IReadOnlyCollection<string> disallowedSpecial)
         {
-            var tokens = allowedSpecial == null ? encoder.Encode(text) : encoder.EncodeWithAllowedSpecial(text, allowedSpecial);
-            return tokens.ToList();
+            return encoder.Encode(text).ToList();
         }
     }
 }

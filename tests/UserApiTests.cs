@@ -15,6 +15,8 @@ namespace SYRERIX.Tests
     public class UserApiTests
     {
         private const string Wang = "13800000001", Li = "13800000002";
+        private const string QrSignIn = "{\"code\":1,\"msg\":\"ok\",\"data\":{\"token\":\"t\",\"user\":{\"id\":2,\"rewrite_number\":5,\"wechat\":\"w\",\"sex\":0,\"age\":null,"
+            + "\"mobile\":\"13800000002\",\"identity_type\":\"teacher\",\"realname\":\"李老师\",\"avatar\":\"\",\"status\":true,\"is_vip\":true}}}";
         private readonly ApiServerFixture fixture;
 
         public UserApiTests(ApiServerFixture fixture)
@@ -194,12 +196,25 @@ namespace SYRERIX.Tests
             Assert.True((await Api.Instance.BindPhone(Li, "union-new", fixture.Server.IssuedCode(Li, "szt_bind"))).IsOK());
             Assert.False((await Api.Instance.BindPhone(Li, "union-new", "1")).IsOK());
 
-            var bound = UserSession.Instance.LoginResolution("{\"code\":1,\"msg\":\"ok\",\"data\":{\"token\":\"t\",\"user\":{\"id\":2,\"rewrite_number\":5,\"wechat\":\"w\",\"sex\":0,\"age\":null,"
-                + "\"mobile\":\"13800000002\",\"identity_type\":\"teacher\",\"realname\":\"李老师\",\"avatar\":\"\",\"status\":true,\"is_vip\":true}}}");
+            var mistyped = UserSession.Instance.LoginResolution(QrSignIn.Replace("\"id\":2", "\"id\":\"two\""));
+            Assert.False(mistyped.IsOK());
+            Assert.False(UserSession.Instance.Logged);
+
+            var bound = UserSession.Instance.LoginResolution(QrSignIn);
             Assert.True(UserSession.Instance.Logged);
             Assert.Equal(RoleType.Vip, UserSession.Instance.Role);
             Assert.Equal(Li, UserSession.Instance.MobilePhone);
             Assert.Equal("t", bound.Data.Token);
+            Assert.Null(UserSession.Instance.LoginResolution(QrSignIn.Replace("\"age\":null,", "")).Data.Age);
+        }
+
+        [Fact]
+        public async Task FavoritesSearchOfASessionTheServerRefusesGivesItsMessage()
+        {
+            UserSession.Instance.LoginResolution(QrSignIn);
+            var refused = await Api.Instance.SearchFavorites("", 1, 20);
+            Assert.False(refused.IsOK());
+            Assert.Equal("请先登录", refused.Message);
         }
 
         [Fact]
@@ -218,13 +233,26 @@ namespace SYRERIX.Tests
         [Fact]
         public void TransformsGiveFailedResultsForMalformedJson()
         {
-            Assert.Null(Transform<ResourceList, ResourcesList>.Instance.Translate("{\"code\":1,\"msg\":\"\",\"data\":{}}").Data);
+            var page = Transform<ResourceList, ResourcesList>.Instance.Translate("{\"code\":1,\"msg\":\"\",\"data\":{}}");
+            Assert.Null(page.Data);
+            Assert.False(page.IsOK());
+            Assert.False(Api.Instance.TranslateResourceList("{\"code\":1,\"msg\":\"\",\"data\":{}}").IsOK());
             Assert.Null(Api.Instance.TranslateResourceList("not json").Data);
             Assert.Equal(0, Api.Instance.TranslateCollectResponse("{").Code);
             Assert.NotNull(new SYRERIX.User.Transforms.Account().Translate("[]").Message);
             var chat = new Chat().Translate("{\"code\":1,\"msg\":\"\",\"data\":{\"res\":\"{\\\"created\\\":-1}\"}}");
             Assert.Null(chat.Data.Choices);
             Assert.NotNull(chat.Message);
+            Assert.False(chat.IsOK());
+        }
+
+        [Fact]
+        public void EveryResourceTypeComesBackFromItsServerName()
+        {
+            foreach (ResourceType type in Enum.GetValues(typeof(ResourceType)))
+            {
+                Assert.Equal(type, Utils.ResourceStringToType(Utils.ResourceTypeToString(type)));
+            }
         }
     }
 }

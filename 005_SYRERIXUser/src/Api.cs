@@ -205,13 +205,15 @@ namespace SYRERIX.User
             if (response.StatusCode == HttpStatusCode.OK)
             {
                 var result = TransformHelper.TranslateResourceList(this, response.Body, false);
-
-                result.Data.TotalCount = result.Data.TotalPage;
-                result.Data.TotalPage = (int)Math.Ceiling((double)result.Data.TotalPage / pagesize);
-
-                foreach (Resource r in result.Data.Resources)
+                if (result.Data != null)
                 {
-                    r.IsCollect = true;
+                    result.Data.TotalCount = result.Data.TotalPage;
+                    result.Data.TotalPage = (int)Math.Ceiling((double)result.Data.TotalPage / pagesize);
+
+                    foreach (Resource r in result.Data.Resources)
+                    {
+                        r.IsCollect = true;
+                    }
                 }
 
                 return result;

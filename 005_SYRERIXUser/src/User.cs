@@ -76,6 +76,7 @@ namespace SYRERIX.User
             this.Avatar = null;
             this.MobilePhone = null;
             this.WeChat = null;
+            this.RewriteCharacterCount = 0;
         }
     }
 }

@@ -56,6 +56,10 @@ namespace SYRERIX.User
                     return ResourceType.ExtraResource;
                 case "eva_source":
                     return ResourceType.CommentResource;
+                case "word_library":
+                    return ResourceType.WordLibrary;
+                case "word_modular":
+                    return ResourceType.WordModules;
                 default:
                     return ResourceType.Case;
             }

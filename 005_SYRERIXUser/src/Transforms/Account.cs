@@ -54,6 +54,7 @@ namespace SYRERIX.User.Transforms
             catch (Exception e)
             {
                 Console.WriteLine("Errrrrr....\n\n\n\n" + e.Message);
+                result.Code = (int)SYRERIX.User.StatusCode.Failure;
                 result.Message = e.Message;
             }
 

@@ -66,7 +66,7 @@ namespace SYRERIX.User.Transforms
     {
         /// <summary>
         /// Exceptions are caught and their text goes into Message, so a malformed reply gives a
-        /// Result with Data null or half filled instead of throwing.
+        /// failed Result with Data null or half filled instead of throwing.
         /// </summary>
         public override Result<SYRERIX.User.Models.ChatResult> Translate(String json)
         {
@@ -132,6 +132,7 @@ namespace SYRERIX.User.Transforms
             catch (Exception e)
             {
                 Console.WriteLine("Errrrrr....\n\n\n\n" + e.Message);
+                ret.Code = 0;
                 ret.Message = e.Message;
             }
             return ret;

@@ -82,8 +82,8 @@ namespace SYRERIX.User.Transforms
 			}
 			catch (Exception ex)
 			{
-				// Data stays null on failure; Code may already hold the server's value if parsing
-				// got that far.
+				// Data stays null on failure, and the code says so even when the server's was 1.
+				result.Code = 0;
 				result.Message = ex.Message;
 			}
 

@@ -29,7 +29,7 @@ namespace SYRERIX.User.Transforms
         public int? ReadInt32(String path)
         {
             JToken token = this.mObj.SelectToken(path);
-            if (token.Type == JTokenType.Null)
+            if (token == null || token.Type == JTokenType.Null)
             {
                 return null;
             }
@@ -39,7 +39,7 @@ namespace SYRERIX.User.Transforms
         public String ReadString(String path)
         {
             JToken token = this.mObj.SelectToken(path);
-            if (token.Type == JTokenType.Null)
+            if (token == null || token.Type == JTokenType.Null)
             {
                 return null;
             }

@@ -162,8 +162,9 @@ namespace SYRERIX.User.Transforms
 			}
 			catch (Exception ex)
 			{
-				// On any failure Data stays null and the message is replaced by the exception
-				// text.
+				// On any failure Data stays null, the code is 0 and the message is replaced by the
+				// exception text.
+				result.Code = 0;
 				result.Message = ex.Message;
 			}
 

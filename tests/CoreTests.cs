@@ -88,6 +88,22 @@ namespace SYRERIX.Tests
 
             await Assert.ThrowsAsync<InvalidOperationException>(() => vm.Run(() => throw new InvalidOperationException()));
             Assert.False(vm.IsLoading);
+
+            var resources = new BaseResourcesViewModel { IsLoading = true };
+            await resources.Fetch();
+            Assert.True(resources.IsLoading);
+        }
+
+        [Fact]
+        public async Task ASecondTimeoutLeavesTheFirstFiringOnce()
+        {
+            var interval = new Interval();
+            int first = 0, second = 0;
+            interval.SetTimeout(20, () => first++);
+            interval.SetTimeout(200, () => second++);
+            await Task.Delay(600);
+            Assert.Equal(1, first);
+            Assert.Equal(1, second);
         }
 
         [Fact]
@@ -123,6 +139,7 @@ namespace SYRERIX.Tests
             Assert.Matches("^[0-9A-F]{32}\\.mp3$", Path.GetFileName(name));
             Assert.Equal(name, FileHelpers.NewLocalFileName("http://h/a.mp3", "mp3"));
             Assert.NotEqual(name, FileHelpers.NewLocalFileName("http://h/b.mp3", "mp3"));
+            Assert.NotEqual(FileHelpers.NewLocalFileName("http://h/春.mp3", "mp3"), FileHelpers.NewLocalFileName("http://h/夏.mp3", "mp3"));
             Directory.Delete(root, true);
         }
 

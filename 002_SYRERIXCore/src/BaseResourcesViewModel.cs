@@ -255,7 +255,6 @@ namespace SYRERIX.Core
             // On failure or no data the old tags and resources stay on screen unchanged.
             if (result == null || result.Data == null)
             {
-                IsLoading = false;
                 return;
             }
 

@@ -281,7 +281,7 @@ namespace SYRERIX.Core
                 Page = TotalPage;
             }
             // When the page has emptied, it is reloaded from the server. The call is not awaited.
-            if (Count <= 0)
+            if (Resources.Count == 0)
             {
                 Fetch();
             }
@@ -306,7 +306,6 @@ namespace SYRERIX.Core
             // On failure or a null payload the current list is left as it was.
             if (result == null || result.Data == null)
             {
-                IsLoading = false;
                 return;
             }
 

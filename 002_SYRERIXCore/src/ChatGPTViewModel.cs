@@ -202,18 +202,21 @@ namespace SYRERIX.Core
         }
 
         // ChatGpt 最大 2048个Tokens ，用户输入+生成完不能大于 2048个Token
+        // Half of them is kept for the reply, so the messages sent take at most the other half.
+        private const int InputTokens = 2048 / 2;
+
         private ChatParams LimitTo2048Tokens()
         {
             ChatParams chatParams = new ChatParams();
             chatParams.model = uuid;
             // The count starts from the first message already in the parameters, so that message's
-            // tokens are part of the 2048 budget.
+            // tokens are part of the input budget.
             int i = tikToken.Encode(chatParams.messages[0].content, null, null).Count;
             int idx = Messages.Count - 1;
             // Messages are taken newest first and unshifted, so the request keeps the original
-            // order while older messages drop off once the budget is spent. Example: with 1900
-            // used and a 300-token message, only a tail of about 148 tokens is kept.
-            while (i < 2048)
+            // order while older messages drop off once the budget is spent. Example: with 900
+            // used and a 300-token message, only a tail of about 124 tokens is kept.
+            while (i < InputTokens)
             {
                 if (idx < 0)
                 {
@@ -222,11 +225,9 @@ namespace SYRERIX.Core
                 var message = Messages[idx--];
                 int l = tikToken.Encode(message.Content, null, null).Count;
                 string s = message.Content;
-                // The budget covers only the tokens sent; nothing here reserves room for the
-                // reply.
-                if (i+l > 2048 )
+                if (i+l > InputTokens )
                 {
-                    s = cutTo(s, 2048 - i);
+                    s = cutTo(s, InputTokens - i);
                     l = tikToken.Encode(s, null, null).Count;
                 }
                 i += l;
@@ -262,11 +263,12 @@ namespace SYRERIX.Core
                 content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                 var req = new HttpRequestMessage(HttpMethod.Post, url) { Content = content };
 
-                // ResponseHeadersRead lets the body be read line by line as it arrives, which is
-                // what makes the reply appear progressively.
-                var response = await hc.SendAsync(req, HttpCompletionOption.ResponseHeadersRead);
+                HttpResponseMessage response = null;
                 try
                 {
+                    // ResponseHeadersRead lets the body be read line by line as it arrives, which is
+                    // what makes the reply appear progressively.
+                    response = await hc.SendAsync(req, HttpCompletionOption.ResponseHeadersRead);
                     if (response.StatusCode != HttpStatusCode.OK)
                     {
                         suc = false;
@@ -295,8 +297,12 @@ namespace SYRERIX.Core
                             var delta = (string)obj["delta"]["content"];
 
                             // The blink cursor is stripped before appending, because the timer may
-                            // have added it to the end of the content.
-                            message.Content = message.Content.Replace(border, "") + delta;
+                            // have added it to the end of the content. The lock keeps the timer's
+                            // own strip and append from interleaving with this one.
+                            lock (message)
+                            {
+                                message.Content = message.Content.Replace(border, "") + delta;
+                            }
                         }
                         catch (Exception)
                         {
@@ -305,12 +311,19 @@ namespace SYRERIX.Core
                 }
                 catch (Exception)
                 {
-                    response.Content.ReadAsStringAsync();
+                    suc = false;
+                    response?.Content.ReadAsStringAsync();
+                }
+                finally
+                {
+                    response?.Dispose();
                 }
             });
-            // The quota is reread from the server after every chat, whether it succeeded or not.
+            // The quota is reread from the server after every chat, whether it succeeded or not;
+            // when the server cannot be reached the shown quota stays.
             var rt = await Api.Instance.GetUserInfo();
-            RewriteCharacterCount = rt.Data.userinfo.rewrite_number;
+            if (rt.IsOK())
+                RewriteCharacterCount = rt.Data.userinfo.rewrite_number;
 
             // Done and IsChatting are set before the final cursor strip, so the timer stops adding
             // the cursor once IsChatting is false.
@@ -438,8 +451,11 @@ namespace SYRERIX.Core
             if (Messages.Count > 0)
             {
                 MessageViewModel msg = Messages[Messages.Count - 1];
-                msg.Content = msg.Content.Replace(border, "");
-                Messages[Messages.Count - 1].Content += (cursor % 2 == 0) ? border : "";
+                lock (msg)
+                {
+                    msg.Content = msg.Content.Replace(border, "");
+                    Messages[Messages.Count - 1].Content += (cursor % 2 == 0) ? border : "";
+                }
             }
 
             MessageAdded.Invoke();

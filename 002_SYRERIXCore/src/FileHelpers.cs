@@ -71,7 +71,7 @@ namespace SYRERIX.Core
         /// <returns></returns>
         private static string Hash(string source)
         {
-            byte[] sor = Encoding.ASCII.GetBytes(source);
+            byte[] sor = Encoding.UTF8.GetBytes(source);
             MD5 md5 = new MD5CryptoServiceProvider();
             byte[] result = md5.ComputeHash(sor);
 

@@ -9,14 +9,13 @@ namespace SYRERIX.Core
         /// <summary>
         /// Loads the embedded resource "SYRERIX.Core.Images.Icons.&lt;key&gt;.&lt;type&gt;", e.g. key
         /// "videobg" gives "SYRERIX.Core.Images.Icons.videobg.png". An unknown name yields a null
-        /// stream, and construction then throws.
+        /// stream, and construction then throws. The stream is left open, because the bitmap reads
+        /// it for as long as the bitmap lives.
         /// </summary>
         public static Bitmap Get(string key, string type = "png")
         {
-            using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("SYRERIX.Core.Images.Icons." + key + "." + type))
-            {
-                return new System.Drawing.Bitmap(stream);
-            }
+            var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("SYRERIX.Core.Images.Icons." + key + "." + type);
+            return new System.Drawing.Bitmap(stream);
         }
 
         public static BitmapImage GetBmpi(string key, string type = "png")
@@ -38,8 +37,11 @@ namespace SYRERIX.Core
 
         public static Icon GetApplicationIcon()
         {
-            var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("SYRERIX.Core.Images.Icons.logo.ico");
-            return new Icon(stream);
+            // The icon reads the whole stream when it is made, so the stream can be disposed.
+            using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("SYRERIX.Core.Images.Icons.logo.ico"))
+            {
+                return new Icon(stream);
+            }
         }
     }
 }

@@ -12,9 +12,9 @@ namespace SYRERIX.Core
             mTimer = new Timer(interval);
             mTimer.Elapsed += (sender, e) =>
             {
-                // Disabling first makes the action fire once. It runs on a thread-pool thread, not
-                // the UI thread.
-                mTimer.Enabled = false;
+                // Disabling first makes this timer's action fire once, even after a later
+                // SetTimeout has replaced mTimer. It runs on a thread-pool thread, not the UI thread.
+                ((Timer)sender).Enabled = false;
                 action();
             };
             mTimer.Enabled = true;

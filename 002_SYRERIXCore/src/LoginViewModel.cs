@@ -265,13 +265,14 @@ namespace SYRERIX.Core
             context = new JsContext(onLogged);
 
             // Ticks every 100 ms on the UI thread to update the resend button text and enabled
-            // state.
+            // state, until the window closes.
             mTimer = new DispatcherTimer
             {
                 Interval = TimeSpan.FromMilliseconds(100)
             };
             mTimer.Tick += onInterval;
             mTimer.Start();
+            mWindow.Closed += (sender, e) => mTimer.Stop();
 
         }
 
@@ -315,6 +316,8 @@ namespace SYRERIX.Core
         private async void Login(object paramter)
         {
             ResponseMessage = "";
+            ErrorMessage1 = "";
+            ErrorMessage2 = "";
             if (this.Type == LoginType.Phone)
             {
                 // Casting throws if the bound parameter does not implement IHavePassword.
@@ -567,8 +570,8 @@ namespace SYRERIX.Core
             await RunCommand(() => IsLoading, async () =>
             {
                 Result<NullData> result = await Api.Instance.RequestVerifyCode(Phone, SMS_Type.Binding);
-                // The sent message is shown whatever the SMS result holds.
-                InfoMessage = string.Format("验证码已发送至:{0}", Phone);
+                // A failed request shows the server's message instead of the sent one.
+                InfoMessage = result.IsOK() ? string.Format("验证码已发送至:{0}", Phone) : result.Message;
             });
         }
 
@@ -607,7 +610,7 @@ namespace SYRERIX.Core
             await RunCommand(() => IsLoading, async () =>
             {
                 Result<NullData> result = await Api.Instance.RequestVerifyCode(Phone, SMS_Type.SignIn);
-                ResponseMessage = string.Format("验证码已发送至:{0}", Phone);
+                ResponseMessage = result.IsOK() ? string.Format("验证码已发送至:{0}", Phone) : result.Message;
             });
         }
         #endregion

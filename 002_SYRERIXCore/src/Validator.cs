@@ -6,9 +6,9 @@ namespace SYRERIX.Core
     public static class Validator {
         public static bool IsPhoneNumber(this string str) {
             if (str == null) { return false; }
-            // Anchored only at the start, so a longer string that begins with a match also passes.
+            // Anchored at both ends, so nothing may follow the number.
             // For example, "13812345678" matches as 1, 3, then nine digits.
-            return Regex.IsMatch(str, @"^[1]+[3-8]+\d{9}");
+            return Regex.IsMatch(str, @"^[1]+[3-8]+\d{9}$");
         }
         public static bool IsPassword(this SecureString str) {
             if (str == null) { return false; }

@@ -34,11 +34,10 @@ namespace SYRERIX.Core
                     MessageBox.Show(result.Message);
                 }
             });
-            // On failure or missing data the current list is kept and loading is reset, instead of
-            // showing an empty page.
+            // On failure or missing data the current list is kept, instead of showing an empty page;
+            // RunCommand has reset loading, or leaves it to the fetch still running.
             if (result == null || result.Data == null)
             {
-                IsLoading = false;
                 return;
             }
             // The list is cleared only after a successful reply, so a failed request never wipes

@@ -116,7 +116,6 @@ namespace SYRERIX.Core
             });
             if (result == null || result.Data == null)
             {
-                IsLoading = false;
                 return;
             }
             // Tags are rebuilt from every reply, so the tag list always matches what the server

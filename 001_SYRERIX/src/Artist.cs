@@ -12,7 +12,7 @@ namespace SYRERIX
 {
     /// <summary>
     /// Places resources into the slide that is showing in the active window. The insert methods log
-    /// failures and still return true, so callers never learn that an insert failed.
+    /// failures and return false for them.
     /// </summary>
     public class Artist : IPPTArtist
     {
@@ -62,6 +62,7 @@ namespace SYRERIX
             catch (Exception ex)
             {
                 IoC.Logger.Log(ex.Message);
+                return false;
             }
 
             return true;
@@ -81,6 +82,7 @@ namespace SYRERIX
             catch (Exception ex)
             {
                 IoC.Logger.Log(ex.Message);
+                return false;
             }
 
             return true;
@@ -100,6 +102,7 @@ namespace SYRERIX
             catch (Exception ex)
             {
                 IoC.Logger.Log(ex.Message);
+                return false;
             }
 
             return true;
@@ -132,7 +135,7 @@ namespace SYRERIX
             catch (Exception ex)
             {
                 IoC.Logger.Log(ex.Message);
-
+                return false;
             }
 
             return true;

@@ -84,14 +84,14 @@ namespace SYRERIX
 
         void Application_SlideShowBegin(O365.PowerPoint.SlideShowWindow Wn)
         {
-            // IsSlideShowBegin is set only in SlideShowNextSlide, so this guard stops a second
-            // subscription from being made there.
+            // The flag is set here, so SlideShowNextSlide does not subscribe a second time.
             if (IsSlideShowBegin)
             {
                 // Prevent multiple..
                 return;
             }
 
+            IsSlideShowBegin = true;
             IoC.SlideShowObserver.Subscribe();
         }
 
@@ -167,69 +167,66 @@ namespace SYRERIX
             // slide.
             IoC.SlideShowObserver.ClearShapes();
 
-            // The temporary form is used only to find the screen the show runs on, and it is
-            // disposed straight after.
-            using (var frmScreenForm = new System.Windows.Forms.Form())
+            // The screen is the one the show's window is on, which need not be the primary one
+            // when presenter view is used.
+            var screen = System.Windows.Forms.Screen.FromHandle(new IntPtr(Wn.HWND));
+            var bounds = screen.Bounds;
+
+
+            var pptWidth = Wn.Presentation.PageSetup.SlideWidth;
+            var pptHeight = Wn.Presentation.PageSetup.SlideHeight;
+
+
+            float screenRatio = (float)bounds.Width / bounds.Height;
+            float pptRatio = pptWidth / pptHeight;
+
+            RectangleF rect = new RectangleF();
+
+            for (int k = 0; k < Wn.View.Slide.Shapes.Count; k++)
             {
-                var screen = System.Windows.Forms.Screen.FromControl(frmScreenForm);
-                var bounds = screen.Bounds;
-
-
-                var pptWidth = Wn.Presentation.PageSetup.SlideWidth;
-                var pptHeight = Wn.Presentation.PageSetup.SlideHeight;
-
-
-                float screenRatio = (float)bounds.Width / bounds.Height;
-                float pptRatio = pptWidth / pptHeight;
-
-                RectangleF rect = new RectangleF();
-
-                for (int k = 0; k < Wn.View.Slide.Shapes.Count; k++)
+                var shape = Wn.View.Slide.Shapes[k + 1];
+                if (!string.IsNullOrEmpty(shape.Tags["syrerix-video"]))
                 {
-                    var shape = Wn.View.Slide.Shapes[k + 1];
-                    if (!string.IsNullOrEmpty(shape.Tags["syrerix-video"]))
+                    // Letterboxing. When the screen is relatively narrower than the slide, the
+                    // slide fills the width; for example, a 1280x1024 screen showing a 960x540
+                    // slide gives 1280x720, with 152 px bars above and below.
+                    if (screenRatio <= pptRatio)
                     {
-                        // Letterboxing. When the screen is relatively narrower than the slide, the
-                        // slide fills the width; for example, a 1280x1024 screen showing a 960x540
-                        // slide gives 1280x720, with 152 px bars above and below.
-                        if (screenRatio <= pptRatio)
-                        {
-                            rect.Width = bounds.Width;
-                            rect.Height = bounds.Width / pptWidth * pptHeight;
-                        }
-                        else
-                        {
-                            rect.Height = bounds.Height;
-                            rect.Width = bounds.Height / pptHeight * pptWidth;
-                        }
-
-                        rect.X = (bounds.Width - rect.Width) / 2;
-                        rect.Y = (bounds.Height - rect.Height) / 2;
-
-                        float x = shape.Left;
-                        float w = shape.Width;
-
-                        // Converts slide points to screen pixels. In the example above, a shape at
-                        // Left 480 maps to 480/960*1280+0 = 640.
-                        float left = x / pptWidth * rect.Width + rect.X;
-                        float width = w / pptWidth * rect.Width;
-
-                        float y = shape.Top;
-                        float h = shape.Height;
-
-                        // Continuing the example, a shape at Top 270 maps to 270/540*720+152 =
-                        // 512.
-                        float top = y / pptHeight * rect.Height + rect.Y;
-                        float height = h / pptHeight * rect.Height;
-
-                        IoC.SlideShowObserver.AddShape(
-                          left,
-                          top,
-                          width,
-                          height,
-                          shape.Tags["syrerix-video"]);
-
+                        rect.Width = bounds.Width;
+                        rect.Height = bounds.Width / pptWidth * pptHeight;
                     }
+                    else
+                    {
+                        rect.Height = bounds.Height;
+                        rect.Width = bounds.Height / pptHeight * pptWidth;
+                    }
+
+                    rect.X = bounds.X + (bounds.Width - rect.Width) / 2;
+                    rect.Y = bounds.Y + (bounds.Height - rect.Height) / 2;
+
+                    float x = shape.Left;
+                    float w = shape.Width;
+
+                    // Converts slide points to screen pixels. In the example above, a shape at
+                    // Left 480 maps to 480/960*1280+0 = 640.
+                    float left = x / pptWidth * rect.Width + rect.X;
+                    float width = w / pptWidth * rect.Width;
+
+                    float y = shape.Top;
+                    float h = shape.Height;
+
+                    // Continuing the example, a shape at Top 270 maps to 270/540*720+152 =
+                    // 512.
+                    float top = y / pptHeight * rect.Height + rect.Y;
+                    float height = h / pptHeight * rect.Height;
+
+                    IoC.SlideShowObserver.AddShape(
+                      left,
+                      top,
+                      width,
+                      height,
+                      shape.Tags["syrerix-video"]);
+
                 }
             }
         }
@@ -240,7 +237,7 @@ namespace SYRERIX
             try
             {
                 AssemblyName assemblyName = Assembly.GetExecutingAssembly().GetName();
-                message = string.Format("Unhandled exception in {0} v{1}", assemblyName.Name, assemblyName.Version);
+                message = string.Format("Unhandled exception in {0} v{1} ({2})", assemblyName.Name, assemblyName.Version, source);
             }
             catch (Exception ex)
             {
@@ -248,7 +245,7 @@ namespace SYRERIX
             }
             finally
             {
-                IoC.Logger.Log(message + "\nException in LogUnhandledException");
+                IoC.Logger.Log(message + "\n" + exception);
             }
         }
 

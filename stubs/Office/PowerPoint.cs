@@ -156,6 +156,11 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public Presentation Presentation { get; }
         public SlideShowView View { get; }
+
+        /// <summary>
+        /// The in-memory show has no window, so its handle is 0.
+        /// </summary>
+        public int HWND => 0;
     }
 
     public class SlideShowView

@@ -29,7 +29,7 @@ namespace WordRewriter.Controllors
                 // Detaches the handler attached in Enter, so a closed panel no longer reacts to
                 // resize messages.
                 IoC.Messenger.Events -= Messenger_Events;
-                ((WordRewritePanel)(object)mControl).Reset();
+                (mControl as WordRewritePanel)?.Reset();
                 mPane.Width = DefaultWidth;
             }
             catch (Exception)

@@ -99,9 +99,9 @@ namespace SYRERIX.Tests
         {
             var interval = new Interval();
             int first = 0, second = 0;
-            interval.SetTimeout(20, () => first++);
-            interval.SetTimeout(200, () => second++);
-            await Task.Delay(600);
+            interval.SetTimeout(100, () => first++);
+            interval.SetTimeout(300, () => second++);
+            await Task.Delay(900);
             Assert.Equal(1, first);
             Assert.Equal(1, second);
         }

@@ -18,15 +18,13 @@ namespace SYRERIX
     {
 
         /// <summary>
-        /// Nothing is created here: this returns the slide currently shown in the active window's
-        /// view, so it throws when no slide view is active.
+        /// The slide currently shown in the active window's view; throws when no slide view is
+        /// active.
         /// </summary>
-        PowerPoint.Slide CreateAndSelectSlide()
+        PowerPoint.Slide CurrentSlide()
         {
-            var k = Globals.ThisAddIn.Application.ActiveWindow.View.Slide.SlideIndex;
-            PowerPoint.Slide slide = ActivePresentation.Slides[k];
-
-            return slide;
+            var slideIndex = Globals.ThisAddIn.Application.ActiveWindow.View.Slide.SlideIndex;
+            return ActivePresentation.Slides[slideIndex];
         }
 
         void CenterShape(PowerPoint.Shape shape)
@@ -48,7 +46,7 @@ namespace SYRERIX
             {
                 // The media is added as a linked 60x60 object at the origin and is moved to the
                 // centre afterwards.
-                var shape = CreateAndSelectSlide().Shapes.AddMediaObject2(
+                var shape = CurrentSlide().Shapes.AddMediaObject2(
                   file,
                   MsoTriState.msoTrue,
                   MsoTriState.msoTrue,
@@ -74,7 +72,7 @@ namespace SYRERIX
             {
                 // A width and height of -1 keep the picture's own size; the fit argument is not
                 // applied here, because CenterShape always uses ObjectFit.None.
-                var shape = CreateAndSelectSlide().Shapes.AddPicture(file, MsoTriState.msoTrue, MsoTriState.msoTrue, 0, 0, -1, -1);
+                var shape = CurrentSlide().Shapes.AddPicture(file, MsoTriState.msoTrue, MsoTriState.msoTrue, 0, 0, -1, -1);
                 shape.LinkFormat.SourceFullName = file;
 
                 CenterShape(shape);
@@ -93,7 +91,7 @@ namespace SYRERIX
             {
                 // Height 0 with a width of 600 leaves the textbox to size its height to the text
                 // inserted below.
-                var shape = CreateAndSelectSlide().Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, 0, 0, 600, 0);
+                var shape = CurrentSlide().Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, 0, 0, 600, 0);
                 shape.TextFrame.TextRange.InsertAfter(content);
                 shape.TextFrame.TextRange.ParagraphFormat.SpaceWithin = 1.5f;
 
@@ -118,7 +116,7 @@ namespace SYRERIX
 
                 // The rectangle stands in for the video on the slide. The tags set below are what
                 // the slide show reads later to find and play it.
-                var shape = CreateAndSelectSlide().Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, 0, 0, 360, 256);
+                var shape = CurrentSlide().Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, 0, 0, 360, 256);
                 // Centred before the text and fill are set; only the size and position matter for
                 // this call.
                 CenterShape(shape);

@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using IoC = SYRERIX.Core.IoC;
 using O365 = Microsoft.Office.Interop;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
-using Wps = SYRERIX;
 
 namespace SYRERIX
 {
@@ -50,11 +49,11 @@ namespace SYRERIX
         /// Starts playing a video when a tagged shape is activated, but only if a slide show window
         /// exists; outside a show, reading the slide throws and the event is ignored.
         /// </summary>
-        void SideShowObserver_Events(object sender, PShapeEventArgs e)
+        void SlideShowObserver_Events(object sender, PShapeEventArgs e)
         {
             try
             {
-                var i = Globals.ThisAddIn.Application.ActivePresentation.SlideShowWindow.View.Slide;
+                _ = Globals.ThisAddIn.Application.ActivePresentation.SlideShowWindow.View.Slide;
             }
             catch (Exception)
             {
@@ -256,7 +255,7 @@ namespace SYRERIX
             RegisterInstances();
 
             IoC.Messenger.Events += Messenger_Events;
-            IoC.SlideShowObserver.Events += SideShowObserver_Events;
+            IoC.SlideShowObserver.Events += SlideShowObserver_Events;
 
             var application = Globals.ThisAddIn.Application;
             application.SlideShowBegin += Application_SlideShowBegin;
@@ -269,7 +268,7 @@ namespace SYRERIX
         public void Shutdown()
         {
             IoC.Messenger.Events -= Messenger_Events;
-            IoC.SlideShowObserver.Events -= SideShowObserver_Events;
+            IoC.SlideShowObserver.Events -= SlideShowObserver_Events;
 
             //Clean Up
 

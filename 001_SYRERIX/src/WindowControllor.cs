@@ -20,13 +20,13 @@ namespace SYRERIX
 
         public virtual void Enter()
         {
-            var comm = new T();
+            var window = new T();
             // This lets keyboard input reach the WPF window while it runs inside the Office
             // process.
-            ElementHost.EnableModelessKeyboardInterop(comm);
-            comm.Closed += WpfWindow_Closed;
+            ElementHost.EnableModelessKeyboardInterop(window);
+            window.Closed += WpfWindow_Closed;
             // Blocks until closed; overrides of WpfWindow_Closed run before this returns.
-            comm.ShowDialog();
+            window.ShowDialog();
         }
 
         public virtual void WpfWindow_Closed(object sender, System.EventArgs e)

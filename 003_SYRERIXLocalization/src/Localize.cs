@@ -24,7 +24,7 @@ namespace SYRERIX.Localization
             // CodeBase is a URI, so LocalPath turns it into a file path before taking the
             // directory.
             var codeBase = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase!);
-            string directoryPath = Path.GetDirectoryName(codeBase.LocalPath.ToString())!;
+            string directoryPath = Path.GetDirectoryName(codeBase.LocalPath)!;
 
             // 先查看是否有该语言
             if (File.Exists(directoryPath + "\\Languages\\" + lang + ".resources"))

@@ -21,12 +21,12 @@ namespace WordRewriter
 
         public virtual void Enter()
         {
-            var wind = new T();
+            var window = new T();
             // Lets a WPF window hosted in this process receive keyboard input.
-            ElementHost.EnableModelessKeyboardInterop(wind);
-            wind.Closed += WpfWindow_Closed;
+            ElementHost.EnableModelessKeyboardInterop(window);
+            window.Closed += WpfWindow_Closed;
             // ShowDialog blocks until the window closes.
-            wind.ShowDialog();
+            window.ShowDialog();
         }
 
         public virtual void WpfWindow_Closed(object sender, EventArgs e)
@@ -51,7 +51,7 @@ namespace WordRewriter
         {
             base.WpfWindow_Closed(sender, e);
 
-            (Globals.ThisAddIn.App as SimpleApp).OnLogged();
+            Globals.ThisAddIn.App.OnLogged();
         }
 
         /// <summary>
@@ -59,11 +59,11 @@ namespace WordRewriter
         /// </summary>
         public override void Enter()
         {
-            var wind = new LoginWindow();
-            wind.SetWordIcon();
-            ElementHost.EnableModelessKeyboardInterop(wind);
-            wind.Closed += WpfWindow_Closed;
-            wind.ShowDialog();
+            var window = new LoginWindow();
+            window.SetWordIcon();
+            ElementHost.EnableModelessKeyboardInterop(window);
+            window.Closed += WpfWindow_Closed;
+            window.ShowDialog();
         }
     }
 }

@@ -140,7 +140,7 @@ namespace SYRERIX.User
             {
                 return new Result<NullData>
                 {
-                    Code = 1
+                    Code = (int)StatusCode.OK
                 };
             }
             return BuildErrorResult<NullData>(response.Error.ToString());

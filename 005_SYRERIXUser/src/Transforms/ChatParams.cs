@@ -74,7 +74,6 @@ namespace SYRERIX.User.Transforms
             try
             {
                 var j = JObject.Parse(json);
-                var reader = new JObjectReader(j);
 
 
                 ret.Code = (int)j["code"];
@@ -82,7 +81,7 @@ namespace SYRERIX.User.Transforms
 
                 // Only code 1 carries data; data.res is itself a JSON string and is parsed a
                 // second time.
-                if (ret.Code == 1)
+                if (ret.Code == (int)StatusCode.OK)
                 {
                     ret.Data = new SYRERIX.User.Models.ChatResult();
                     
@@ -132,7 +131,7 @@ namespace SYRERIX.User.Transforms
             catch (Exception e)
             {
                 Console.WriteLine("Errrrrr....\n\n\n\n" + e.Message);
-                ret.Code = 0;
+                ret.Code = (int)StatusCode.Failure;
                 ret.Message = e.Message;
             }
             return ret;

@@ -21,14 +21,12 @@ namespace SYRERIX.User.Transforms
 			{
 				var jobject = JObject.Parse(json);
 
-				new JObjectReader(jobject);
-
 				// get code, msg
 				var code = (result.Code = (int)jobject["code"]);
-				var msg = (result.Message = (string)jobject["msg"]);
+				result.Message = (string)jobject["msg"];
 
 				// if successful
-				if (code == 1)
+				if (code == (int)StatusCode.OK)
 				{
 					// If data.tags or data.resources is absent, the cast yields null and the Count
 					// below throws, which ends up in the catch.
@@ -83,7 +81,7 @@ namespace SYRERIX.User.Transforms
 			catch (Exception ex)
 			{
 				// Data stays null on failure, and the code says so even when the server's was 1.
-				result.Code = 0;
+				result.Code = (int)StatusCode.Failure;
 				result.Message = ex.Message;
 			}
 

@@ -26,7 +26,7 @@ namespace SYRERIX.User.Transforms
 			// error
 			catch (Exception ex)
 			{
-				return new Result<SimpleContentObject>() { Code = 0, Message = ex.Message };
+				return new Result<SimpleContentObject>() { Code = (int)StatusCode.Failure, Message = ex.Message };
 			}
 		}
 
@@ -42,7 +42,7 @@ namespace SYRERIX.User.Transforms
 			// error
 			catch (Exception ex)
 			{
-				return new Result<SimpleIdObject>() { Code = 0, Message = ex.Message };
+				return new Result<SimpleIdObject>() { Code = (int)StatusCode.Failure, Message = ex.Message };
 			}
 		}
 
@@ -58,7 +58,7 @@ namespace SYRERIX.User.Transforms
 			// error
 			catch (Exception ex)
 			{
-				return new Result<NullData>() { Code = 0, Message = ex.Message };
+				return new Result<NullData>() { Code = (int)StatusCode.Failure, Message = ex.Message };
 			}
 		}
 
@@ -74,7 +74,7 @@ namespace SYRERIX.User.Transforms
 			// error
 			catch (Exception ex)
 			{
-				return new Result<ResourceCategoryList>() { Code = 0, Message = ex.Message };
+				return new Result<ResourceCategoryList>() { Code = (int)StatusCode.Failure, Message = ex.Message };
 			}
 		}
 
@@ -91,14 +91,12 @@ namespace SYRERIX.User.Transforms
 			{
 				var jobject = JObject.Parse(body);
 
-				new JObjectReader(jobject);
-
 				// get code, msg
 				var code = (result.Code = (int)jobject["code"]);
-				var msg = (result.Message = (string)jobject["msg"]);
+				result.Message = (string)jobject["msg"];
 
 				// if successful
-				if (code == 1)
+				if (code == (int)StatusCode.OK)
 				{
 					// A missing data.resources gives null here and the Count below throws into the
 					// catch.
@@ -164,7 +162,7 @@ namespace SYRERIX.User.Transforms
 			{
 				// On any failure Data stays null, the code is 0 and the message is replaced by the
 				// exception text.
-				result.Code = 0;
+				result.Code = (int)StatusCode.Failure;
 				result.Message = ex.Message;
 			}
 
@@ -183,7 +181,7 @@ namespace SYRERIX.User.Transforms
 			// error
 			catch (Exception ex)
 			{
-				return new Result<RewriteGoods>() { Code = 0, Message = ex.Message };
+				return new Result<RewriteGoods>() { Code = (int)StatusCode.Failure, Message = ex.Message };
 			}
 		}
 		/// <summary>
@@ -193,7 +191,7 @@ namespace SYRERIX.User.Transforms
 		{
 			return new Result<NullData>()
 			{
-                code = 1,
+                code = (int)StatusCode.OK,
                 Message = "OK",
 				
 			};
@@ -207,7 +205,7 @@ namespace SYRERIX.User.Transforms
 			// error
 			catch (Exception ex)
 			{
-				return new Result<WechatPayObject>() { Code = 0, Message = ex.Message };
+				return new Result<WechatPayObject>() { Code = (int)StatusCode.Failure, Message = ex.Message };
 			}
 		}
 
@@ -225,7 +223,7 @@ namespace SYRERIX.User.Transforms
 			// error
 			catch (Exception ex)
 			{
-				return new Result<T>() { Code = 0, Message = ex.Message };
+				return new Result<T>() { Code = (int)StatusCode.Failure, Message = ex.Message };
 			}
 		}
 
@@ -241,7 +239,7 @@ namespace SYRERIX.User.Transforms
 			// error
 			catch (Exception ex)
 			{
-				return new Result<StatusObject>() { Code = 0, Message = ex.Message };
+				return new Result<StatusObject>() { Code = (int)StatusCode.Failure, Message = ex.Message };
 			}
 		}
 
@@ -257,7 +255,7 @@ namespace SYRERIX.User.Transforms
 			// error
 			catch (Exception ex)
 			{
-				return new Result<SimpleNoObject>() { Code = 0, Message = ex.Message };
+				return new Result<SimpleNoObject>() { Code = (int)StatusCode.Failure, Message = ex.Message };
 			}
 		}
 
@@ -273,7 +271,7 @@ namespace SYRERIX.User.Transforms
 			// error
 			catch (Exception ex)
 			{
-				return new Result<SimpleIdObject>() { Code = 0, Message = ex.Message };
+				return new Result<SimpleIdObject>() { Code = (int)StatusCode.Failure, Message = ex.Message };
 			}
 		}
 

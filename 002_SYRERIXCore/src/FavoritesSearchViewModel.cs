@@ -147,8 +147,7 @@ namespace SYRERIX.Core
             Result<ResourceList> result = null;
             await RunCommand(() => IsLoading, async () =>
             {
-                var tmp = await Api.Instance.SearchFavorites(Keyword, Page, 20);
-                result = tmp;
+                result = await Api.Instance.SearchFavorites(Keyword, Page, 20);
                 if (!result.IsOK())
                 {
                     MessageBox.Show(result.Message);

@@ -33,15 +33,15 @@ namespace SYRERIX.Core
             AppData.Root = Path.Combine(appDataFolder, appName);
             AppData.Download = Path.Combine(AppData.Root, "Download");
             AppData.Log = Path.Combine(AppData.Root, "app.log");
-            var assetsf = Path.Combine(AppData.Root, "Assets");
-            AppData.VideoBackground = Path.Combine(assetsf, "video.png");
+            var assetsFolder = Path.Combine(AppData.Root, "Assets");
+            AppData.VideoBackground = Path.Combine(assetsFolder, "video.png");
             try
             {
                 // CreateDirectory does nothing for folders that already exist, so repeated calls
                 // are harmless.
                 Directory.CreateDirectory(AppData.Root);
                 Directory.CreateDirectory(AppData.Download);
-                Directory.CreateDirectory(assetsf);
+                Directory.CreateDirectory(assetsFolder);
                 // The background image is written only once; an existing file is kept.
                 if (!File.Exists(AppData.VideoBackground)) {
                     Icons.Get("videobg", "png").Save(AppData.VideoBackground);
@@ -71,9 +71,9 @@ namespace SYRERIX.Core
         /// <returns></returns>
         private static string Hash(string source)
         {
-            byte[] sor = Encoding.UTF8.GetBytes(source);
+            byte[] sourceBytes = Encoding.UTF8.GetBytes(source);
             MD5 md5 = new MD5CryptoServiceProvider();
-            byte[] result = md5.ComputeHash(sor);
+            byte[] result = md5.ComputeHash(sourceBytes);
 
             // BitConverter gives "AB-CD-..." pairs, and removing the dashes leaves 32 uppercase
             // hex characters for the 16 MD5 bytes.

@@ -330,7 +330,7 @@ namespace SYRERIX.Core
                 {
                     Result result = await User.User.Instance.Login(Phone, pwd.Unsecure(), Type);
 
-                    if (result.Code == 1)
+                    if (result.Code == (int)StatusCode.OK)
                     {
                         mWindow.Close();
                     }
@@ -353,7 +353,7 @@ namespace SYRERIX.Core
                 {
                     Result result = await User.User.Instance.Login(Phone, ValidateCode, Type);
 
-                    if (result.Code == 1)
+                    if (result.Code == (int)StatusCode.OK)
                     {
                         mWindow.Close();
                     }
@@ -418,7 +418,7 @@ namespace SYRERIX.Core
         /// </summary>
         private void showAndNavigate(WebBrowser browser)
         {
-            _b = browser;
+            _browser = browser;
             string uri = "https://qr-login.example/wxQrcode?state=" + NetworkSession.AppType;
 
             // The browser starts collapsed.
@@ -436,7 +436,7 @@ namespace SYRERIX.Core
         {
             Console.WriteLine(message);
             Result result = User.User.Instance.LoginResolution(message);
-            if (result.Code == 1)
+            if (result.Code == (int)StatusCode.OK)
             {
                 if (result.Data.UnionId == null)
                 {
@@ -451,9 +451,9 @@ namespace SYRERIX.Core
             else
             {
                 MessageBox.Show(result.Message);
-                if (_b != null)
+                if (_browser != null)
                 {
-                    showAndNavigate(_b);
+                    showAndNavigate(_browser);
                 }
             }
         }
@@ -508,7 +508,7 @@ namespace SYRERIX.Core
             {
                 Result<NullData> result = await Api.Instance.BindPhone(Phone, uniqueId, ValidateCode);
 
-                if (result.Code == 1)
+                if (result.Code == (int)StatusCode.OK)
                 {
                     MessageBox.Show("绑定手机号成功，请重新扫码进入。");
                     this.BindingMode = false;
@@ -521,7 +521,7 @@ namespace SYRERIX.Core
             });
         }
 
-        private WebBrowser _b = null;
+        private WebBrowser _browser = null;
         private string _rt = "发送";
         public string RemainningText { get => _rt;
             set

@@ -73,9 +73,9 @@ namespace SYRERIX.Core
         {
             // Paragraph ends become newlines before all tags are removed, so "<p>a</p><p>b</p>"
             // becomes "a\nb\n". A null input throws.
-            var articalTitle = Regex.Replace(html, @"<\/p>", "\n");
-            System.Console.WriteLine(articalTitle);
-            return Regex.Replace(articalTitle, @"<[^>]*>", string.Empty);
+            var text = Regex.Replace(html, @"<\/p>", "\n");
+            System.Console.WriteLine(text);
+            return Regex.Replace(text, @"<[^>]*>", string.Empty);
         }
         #region Bindings
         private bool mShowDetail;
@@ -109,7 +109,7 @@ namespace SYRERIX.Core
                 mCurrentTag = tag;
                 result = await Api.Instance.GetResources(Type, tag, Page, PageSize, Keyword);
                 // Here success means Code 1, while the favourites view uses IsOK.
-                if (result.Code != 1)
+                if (result.Code != (int)StatusCode.OK)
                 {
                     MessageBox.Show(result.Message);
                 }

@@ -246,7 +246,7 @@ namespace SYRERIX.Core
                 var id = Tags.Where(tag => tag.IsChecked).SingleOrDefault()?.Id;
                 mCurrentTag = id;
                 result = await Api.Instance.GetResources(Type, id, Page, PageSize, Keyword);
-                if (result.Code != (int)StatusCode.OK)
+                if (!result.IsOK())
                 {
                     MessageBox.Show(result.Message);
                 }
@@ -304,7 +304,7 @@ namespace SYRERIX.Core
                 var resp = await Api.Instance.CollectResource(Type, id);
                 // The bookmark state is flipped locally only on success (Code 1), mirroring the
                 // server toggle without a reload.
-                if (resp.Code == (int)StatusCode.OK)
+                if (resp.IsOK())
                 {
                     var item = Resources.FirstOrDefault(x => x.Id == id);
                     item.IsCollect = !item.IsCollect;

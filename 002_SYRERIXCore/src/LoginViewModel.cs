@@ -330,7 +330,7 @@ namespace SYRERIX.Core
                 {
                     Result result = await User.User.Instance.Login(Phone, pwd.Unsecure(), Type);
 
-                    if (result.Code == (int)StatusCode.OK)
+                    if (result.IsOK())
                     {
                         mWindow.Close();
                     }
@@ -353,7 +353,7 @@ namespace SYRERIX.Core
                 {
                     Result result = await User.User.Instance.Login(Phone, ValidateCode, Type);
 
-                    if (result.Code == (int)StatusCode.OK)
+                    if (result.IsOK())
                     {
                         mWindow.Close();
                     }
@@ -436,7 +436,7 @@ namespace SYRERIX.Core
         {
             Console.WriteLine(message);
             Result result = User.User.Instance.LoginResolution(message);
-            if (result.Code == (int)StatusCode.OK)
+            if (result.IsOK())
             {
                 if (result.Data.UnionId == null)
                 {
@@ -508,7 +508,7 @@ namespace SYRERIX.Core
             {
                 Result<NullData> result = await Api.Instance.BindPhone(Phone, uniqueId, ValidateCode);
 
-                if (result.Code == (int)StatusCode.OK)
+                if (result.IsOK())
                 {
                     MessageBox.Show("绑定手机号成功，请重新扫码进入。");
                     this.BindingMode = false;

@@ -108,8 +108,7 @@ namespace SYRERIX.Core
                 // again afterwards.
                 mCurrentTag = tag;
                 result = await Api.Instance.GetResources(Type, tag, Page, PageSize, Keyword);
-                // Here success means Code 1, while the favourites view uses IsOK.
-                if (result.Code != (int)StatusCode.OK)
+                if (!result.IsOK())
                 {
                     MessageBox.Show(result.Message);
                 }
